@@ -14,6 +14,11 @@ namespace IronBug.WebApi
     {
         #region Mapping
 
+        static BaseApiController()
+        {
+            MappingConfig.RegisterMappings();
+        }
+
         protected IHttpActionResult Map<T>(Object value)
         {
             // A null value gives 404 instead of an OK reply with empty content.

@@ -1,0 +1,8 @@
+using AutoMapper;
+
+namespace IronBug.Mappers.Configuration
+{
+    public abstract class ExtendedProfile : Profile
+    {
+    }
+}
