@@ -24,7 +24,7 @@ namespace Example
         public String Name { get; set; }
     }
 
-    public enum Color
+    public enum Color : byte
     {
         [Display(Name = "Bright red")] Red = 1,
         Green = 2,
@@ -80,8 +80,8 @@ namespace Example
     {
         protected override Dictionary<String, Type> Types { get; } = new Dictionary<String, Type> { { "Color", typeof(Color) } };
 
-        [Route("enums/{typeName}"), HttpGet]
-        public override IHttpActionResult ListEnums(String typeName)
+        [Route("enums/{typeName?}"), HttpGet]
+        public override IHttpActionResult ListEnums(String typeName = null)
         {
             return base.ListEnums(typeName);
         }

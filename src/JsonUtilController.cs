@@ -13,7 +13,7 @@ namespace IronBug.WebApi
         {
             // An unknown name returns an empty JSON object, not 404; the lookup is exact per the
             // dictionary's comparer.
-            if (!Types.ContainsKey(typeName))
+            if (typeName == null || !Types.ContainsKey(typeName))
                 return Json(new { });
 
             Type t = Types[typeName];
@@ -23,7 +23,7 @@ namespace IronBug.WebApi
             {
                 enums.Add(new
                 {
-                    Key = (Int32)(Object)v,
+                    Key = Convert.ToInt64(v),
                     Name = Enum.GetName(t, v),
                     Value = GetDisplayName(v)
                 });

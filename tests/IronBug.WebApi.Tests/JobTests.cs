@@ -58,6 +58,7 @@ namespace IronBug.WebApi.Tests
             Assert.Equal("[{\"Key\":1,\"Name\":\"Red\",\"Value\":\"Bright red\"},{\"Key\":2,\"Name\":\"Green\",\"Value\":\"Green\"},"
                 + "{\"Key\":4,\"Name\":\"Blue\",\"Value\":\"Deep blue\"}]", Send("/enums/Color").Item2);
             Assert.Equal("{}", Send("/enums/Nope").Item2);
+            Assert.Equal("{}", Send("/enums").Item2);
         }
 
         [Fact]
