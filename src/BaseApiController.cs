@@ -23,7 +23,7 @@ namespace IronBug.WebApi
         {
             // A null value gives 404 instead of an OK reply with empty content.
             if (value != null)
-                return Ok(AutoMapperHelper.Map<object>(value).To<T>());
+                return Ok(AutoMapperHelper.Map(value).To<T>());
             return NotFound();
         }
 
@@ -47,7 +47,7 @@ namespace IronBug.WebApi
             return (query == null)
                 ? default(TCollection)
                 : withoutProjection
-                    ? (TCollection)AutoMapperHelper.Map<IPagedQuery>(query).To<IEnumerable<T>>()
+                    ? (TCollection)AutoMapperHelper.Map(query).To<IEnumerable<T>>()
                     : (TCollection)((IQueryable)query).ProjectTo<T>(AutoMapperService.Instance.Mapper.ConfigurationProvider);
         }
 
